@@ -22,20 +22,15 @@ public class TsvElement
         {
             if (typeof(attributeType) == typeof(int))
             {
-                int[] tmp = new int[attr.array.Length];
-                tmp = Array.ConvertAll<string, int>(attr.array, value => int.Parse(value));
-                return tmp as attributeType[];
+                return Array.ConvertAll<string, int>(attr.array, value => int.Parse(value)) as attributeType[];
             }
             else if (typeof(attributeType) == typeof(float))
             {
-                float[] tmp = Array.ConvertAll<string, float>(attr.array, value => (float)double.Parse(value));
-                return tmp as attributeType[];
+                return Array.ConvertAll<string, float>(attr.array, value => (float)double.Parse(value)) as attributeType[];
             }
             else if (typeof(attributeType) == typeof(double))
             {
-                double[] tmp = new double[attr.array.Length];
-                tmp = Array.ConvertAll<string, double>(attr.array, value => double.Parse(value));
-                return tmp as attributeType[];
+                return Array.ConvertAll<string, double>(attr.array, value => double.Parse(value)) as attributeType[];
             }
             else if (typeof(attributeType) == typeof(string))
             {
